@@ -57,7 +57,7 @@ namespace ConsoleSBRML
                 Console.WriteLine(new string('=', progName.Length));
                 Console.WriteLine("This utility program converts CSV files to SBRML or SBRML to CSV.");
                 Console.WriteLine();
-                Console.WriteLine(String.Format("Usage: {0}csv file | sbrml file [output file]",progName));
+                Console.WriteLine(String.Format("Usage: {0} csv file | sbrml file [output file]",progName));
                 Environment.Exit(-1);
             }
 
