@@ -8,10 +8,10 @@ namespace ConsoleSBRML
     {
         public static bool RoundSBRMLTrip(string fileName)
         {
-            SBRML sBRML = SBRML.FromFile(fileName);
-            if (sBRML.Operations.Count > 0)
+            SBRML sbrml = SBRML.FromFile(fileName);
+            if (sbrml.Operations.Count > 0)
             {
-                CSVUtil csvOrg = sBRML.Operations[0].ToCSV();
+                CSVUtil csvOrg = sbrml.Operations[0].ToCSV();
                 SBRML newSBRML = new SBRML(csvOrg,
                     new Model() { Name = Path.GetFileNameWithoutExtension(fileName) }, 
                     new Method() { Name = "Deterministic" } , 
@@ -84,13 +84,13 @@ namespace ConsoleSBRML
             else
             {
                 // SBRML to CSV
-                SBRML sBRML = SBRML.FromFile(inputFileName);
-                if (sBRML.Operations.Count > 0)
+                SBRML sbrml = SBRML.FromFile(inputFileName);
+                if (sbrml.Operations.Count > 0)
                 {
                     if (outputFileName == null)
-                        sBRML.Operations[0].ToCSV().WriteTo(Console.Out,"\t","G5");
+                        sbrml.Operations[0].ToCSV().WriteTo(Console.Out,"\t","G5");
                     else
-                        sBRML.Operations[0].ToCSV().WriteToCSV(outputFileName);
+                        sbrml.Operations[0].ToCSV().WriteToCSV(outputFileName);
                 }
             }
         }
